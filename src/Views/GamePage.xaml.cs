@@ -50,8 +50,9 @@ namespace MEMOX
         }
         private void Rectangle_Tap(object sender, GestureEventArgs e)
         {
-            // The first tap starts the clock; timeElapsed stays 0 until the first tick.
-            if (timeElapsed == 0)
+            // The first tap starts the clock; timeElapsed stays 0 until the first tick, so a
+            // running clock is not started again.
+            if (timeElapsed == 0 && !dt.IsEnabled)
             {
                 StartTimer();
             }
