@@ -1,6 +1,9 @@
 using System;
 using System.Linq;
 using System.Windows.Controls;
+using System.Windows.Threading;
+using Microsoft.Phone.Tasks;
+using MEMOX.Views;
 using Xunit;
 
 namespace MEMOX.Tests
@@ -37,6 +40,34 @@ namespace MEMOX.Tests
 
             Assert.Equal(new[] { "Bob 900", "Ann 300", "Cy 100" }, Listed());
             Assert.Equal("Cy", Find<TextBox>("tbPlayerName").Text);
+        }
+
+        [Fact]
+        public void About_OpensTheAboutPageAndBackReloadsTheStartPage()
+        {
+            Launch();
+            Tap("ButAbout");
+            Assert.IsType<AboutPage>(Page);
+            Assert.Equal("about", Text("PageTitle"));
+            Save(1, "Ann", 300);
+
+            app.RootFrame.GoBack();
+            Dispatcher.UI.RunQueue();
+
+            Assert.IsType<MainPage>(Page);
+            Assert.Equal(new[] { "Ann 300" }, Listed());
+        }
+
+        [Fact]
+        public void Rate_OpensTheStoresReviewPage()
+        {
+            Launch();
+            int shown = MarketplaceReviewTask.Shown;
+
+            Tap("ButRate");
+
+            Assert.Equal(shown + 1, MarketplaceReviewTask.Shown);
+            Assert.IsType<MainPage>(Page);
         }
     }
 }
