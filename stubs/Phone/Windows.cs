@@ -105,7 +105,7 @@ namespace System.Windows
 
         public event EventHandler<Input.GestureEventArgs> Tap;
 
-        public void RaiseLoaded() => Loaded?.Invoke(this, new RoutedEventArgs());
+        internal void RaiseLoaded() => Loaded?.Invoke(this, new RoutedEventArgs());
 
         /// <summary>A finger's tap on this element.</summary>
         public virtual void PerformTap() => Tap?.Invoke(this, new Input.GestureEventArgs());
@@ -126,11 +126,7 @@ namespace System.Windows
             }
         }
 
-        internal void Bind(PropertyInfo target, string path)
-        {
-            bindings.Add((target, path));
-            SourceChanged(dataContext, new PropertyChangedEventArgs(null));
-        }
+        internal void Bind(PropertyInfo target, string path) => bindings.Add((target, path));
 
         void SourceChanged(object sender, PropertyChangedEventArgs e)
         {
