@@ -306,6 +306,8 @@ namespace MEMOX
 
         private void butReset_Tap(object sender, GestureEventArgs e)
         {
+            // The running clock stops, so the new game's clock starts at its first tap.
+            dt.Stop();
             FillBoard();
             // The board must be reset before dealing, since FillBoard replaces result with an
             // empty collection.

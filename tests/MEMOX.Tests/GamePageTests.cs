@@ -139,9 +139,12 @@ namespace MEMOX.Tests
             Reveal();
 
             Tap("butReset");
+            Dispatcher.UI.Advance(TimeSpan.FromSeconds(3));
 
             Assert.Equal(("0", "0", "0"), (Text("tbPoints"), Text("tbMoves"), Text("tbMistakes")));
             AssertDealtFaceDown();
+            Dispatcher.UI.Advance(TimeSpan.FromMilliseconds(1250));
+            Assert.Equal(1.2.ToString(), Text("tbTime"));
         }
     }
 }
