@@ -44,9 +44,9 @@ namespace MEMOX
 
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
-            // The shuffle runs on Loaded, not in the constructor, so each page load deals a new
-            // layout.
-            RandomReloadContent();
+            // The shuffle runs on the first Loaded; a return to the page keeps the game in play.
+            if (result.Count == 0)
+                RandomReloadContent();
         }
         private void Rectangle_Tap(object sender, GestureEventArgs e)
         {

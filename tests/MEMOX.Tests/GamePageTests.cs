@@ -116,6 +116,9 @@ namespace MEMOX.Tests
             ticks--;
             int mistakes = int.Parse(Text("tbMistakes"));
             Dispatcher.UI.Advance(TimeSpan.FromSeconds(5));
+            app.RootFrame.Navigate(new Uri("/Views/AboutPage.xaml", UriKind.Relative));
+            app.RootFrame.GoBack();
+            TapTile(0);
 
             Assert.Equal((ticks / 10d).ToString(), Text("tbTime"));
             Assert.Equal(1600 - 20 * mistakes + 400 - ticks, int.Parse(Text("tbPoints")));
