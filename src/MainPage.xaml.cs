@@ -28,6 +28,7 @@ namespace MEMOX
             lbBestScores.Dispatcher.BeginInvoke(() =>
                                                {
                                                    List<ScoreBoard> score = scoreContext.Scores.ToList();
+                                                   scoreContext.Dispose();
 
                                                    // The list binds best score first.
                                                    lbBestScores.DataContext = score.OrderByDescending(c => c.Score);

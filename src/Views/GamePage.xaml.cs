@@ -178,6 +178,7 @@ namespace MEMOX
                     // database.
                     scoreContext.Scores.InsertOnSubmit(new ScoreBoard() { Score = gs.Points, Id = scoreContext.Scores.Count() + 1, Player = this.NavigationContext.QueryString["Player"] });
                     scoreContext.SubmitChanges();
+                    scoreContext.Dispose();
 
                 }
             }

@@ -35,7 +35,7 @@ namespace System.Data.Linq
         void Submit(SqliteConnection connection);
     }
 
-    public class DataContext
+    public class DataContext : IDisposable
     {
         readonly string file;
 
@@ -56,6 +56,9 @@ namespace System.Data.Linq
             connection.Open();
             return connection;
         }
+
+        /// <summary>Each call opens and closes its own connection, so there is nothing left to release.</summary>
+        public void Dispose() { }
 
         public bool DatabaseExists() => File.Exists(file);
 
