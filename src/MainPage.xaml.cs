@@ -44,9 +44,9 @@ namespace MEMOX
 
         private void ButStartGame_Tap(object sender, System.Windows.Input.GestureEventArgs e)
         {
-            // The name goes into the query string as it is typed, and GamePage reads it back as
+            // The name goes into the query string escaped, and GamePage reads it back, as typed, as
             // "Player".
-            NavigationService.Navigate(new Uri("/Views/GamePage.xaml?Player=" + tbPlayerName.Text, UriKind.Relative));
+            NavigationService.Navigate(new Uri("/Views/GamePage.xaml?Player=" + Uri.EscapeDataString(tbPlayerName.Text), UriKind.Relative));
         }
 
         private void ButAbout_Click(object sender, RoutedEventArgs e)
