@@ -240,7 +240,7 @@ namespace MEMOX
         {
             timeElapsed++;
             // Shown as seconds: 37 ticks display as 3.7.
-            tbTime.Text = ((double)(timeElapsed / 10d)).ToString();
+            tbTime.Text = (timeElapsed / 10d).ToString();
         }
 
         /// <summary>
